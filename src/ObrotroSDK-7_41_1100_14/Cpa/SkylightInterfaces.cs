@@ -112,4 +112,104 @@ namespace Obrotro.Cds.Protocol.Skylight
         [EnumMember]
         ProtocolTypeUndefined = 10
     }
+
+    [DataContract(Namespace = Constants.SkylightLaunchNamespace)]
+    public enum SkylightPrepareResult
+    {
+        [EnumMember]
+        Success = 0,
+        [EnumMember]
+        Failure = 1
+    }
+
+    [DataContract(Namespace = Constants.SkylightLaunchNamespace)]
+    public enum SkylightLogoffResult
+    {
+        [EnumMember]
+        Success = 0,
+        [EnumMember]
+        SessionNotFound = 1
+    }
+
+    [DataContract(Namespace = Constants.SkylightLaunchNamespace)]
+    public enum SkylightDisconnectResult
+    {
+        [EnumMember]
+        Success = 0,
+        [EnumMember]
+        SessionNotFound = 1
+    }
+
+    [DataContract(Namespace = Constants.SkylightLaunchNamespace)]
+    public enum SkylightSendMessageResult
+    {
+        [EnumMember]
+        Success = 0,
+        [EnumMember]
+        SessionNotFound = 1
+    }
+
+    [DataContract(Namespace = Constants.SkylightLaunchNamespace)]
+    public enum SkylightIpAddressType
+    {
+        [EnumMember]
+        Undefined = 0,
+        [EnumMember]
+        IPv4 = 1,
+        [EnumMember]
+        IPv6 = 2
+    }
+
+    [DataContract(Namespace = Constants.SkylightLaunchNamespace)]
+    public enum SkylightEncryptionLevel
+    {
+        [EnumMember]
+        Undefined = 0
+    }
+
+    [DataContract(Namespace = Constants.SkylightLaunchNamespace)]
+    public enum SkylightIcaSessionState
+    {
+        [EnumMember]
+        Undefined = 0,
+        [EnumMember]
+        Active = 1,
+        [EnumMember]
+        Disconnected = 2
+    }
+
+    [DataContract(Namespace = Constants.SkylightLaunchNamespace)]
+    public enum SkylightAgentSessionEvent
+    {
+        [EnumMember]
+        Undefined = 0,
+        [EnumMember]
+        Logon = 1,
+        [EnumMember]
+        Disconnect = 2,
+        [EnumMember]
+        Logoff = 3
+    }
+
+    [DataContract(Namespace = Constants.SkylightLaunchNamespace)]
+    public enum SkylightTerminateReasonCode
+    {
+        [EnumMember]
+        Undefined = 0,
+        [EnumMember]
+        Logoff = 1,
+        [EnumMember]
+        Disconnect = 2
+    }
+
+    [DataContract(Namespace = Constants.SkylightLaunchNamespace)]
+    public enum SkylightNotificationTypes
+    {
+        [EnumMember]
+        Undefined = 0,
+        [EnumMember]
+        Session = 1,
+        [EnumMember]
+        App = 2
+    }
 }

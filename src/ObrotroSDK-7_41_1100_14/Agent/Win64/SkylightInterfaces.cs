@@ -491,7 +491,7 @@ namespace Obrotro.Cds.Protocol.Skylight
     public class SkylightAgentSessionData
     {
         [DataMember]
-        public SkylightConnectionProtocol Protocol { get; set; }
+        public SkylightAgentProtocol Protocol { get; set; }
 
         [DataMember]
         public bool IsBrokered { get; set; }
