@@ -1,6 +1,6 @@
 // Stand-in for the Obrotro agent host, the program that serves ISkylightLaunch on a real desktop
 // machine and can't be had here. It keeps the sessions that brokers prepare in memory, queues their
-// notifications, and writes the messages sent to a session on its console instead of showing them.
+// notifications, and writes the apps it launches and the messages sent to a session on its console.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -90,6 +90,8 @@ namespace Obrotro.Cds.Protocol.Skylight.Stubs
                 if (app != null)
                 {
                     session.Applications.Add(app.AppDetails.CommandLineExecutable, ++lastAppId);
+                    Console.WriteLine("Launching {0} in session {1} of {2}, file types: {3}", app.AppDetails.CommandLineExecutable, sessionKey, userName,
+                        string.Join(" ", (app.AppDetails.ConfiguredFtaList ?? new SkylightConfiguredFta[0]).Select(fta => fta.Extension)));
                 }
                 sessions.Add(sessionKey, session);
                 Notify(sessionKey, session, SkylightAgentSessionEvent.Logon, SkylightTerminateReasonCode.Undefined);
