@@ -87,16 +87,13 @@ namespace Obrotro.Cds.Protocol.Skylight.Stubs
                     return failure;
                 }
                 var session = new Session { UserName = userName, Domain = domain, UserSid = userSid, LogonTime = DateTime.UtcNow, State = SkylightIcaSessionState.Active };
+                sessions.Add(sessionKey, session);
+                Notify(sessionKey, session, SkylightAgentSessionEvent.Logon, SkylightTerminateReasonCode.Undefined);
                 if (app != null)
                 {
                     session.Applications.Add(app.AppDetails.CommandLineExecutable, ++lastAppId);
                     Console.WriteLine("Launching {0} in session {1} of {2}, file types: {3}", app.AppDetails.CommandLineExecutable, sessionKey, userName,
                         string.Join(" ", (app.AppDetails.ConfiguredFtaList ?? new SkylightConfiguredFta[0]).Select(fta => fta.Extension)));
-                }
-                sessions.Add(sessionKey, session);
-                Notify(sessionKey, session, SkylightAgentSessionEvent.Logon, SkylightTerminateReasonCode.Undefined);
-                if (app != null)
-                {
                     notifications.Add(new SkylightSingleNotificationEvent
                     {
                         EventDateTime = DateTime.UtcNow,
